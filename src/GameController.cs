@@ -62,12 +62,12 @@ public class GameController : MonoBehaviour {
 	float delayOnFirstBoot;
 
 	void Start() {
-		// A second controller destroys its object but still runs the rest of Start, since there is
-		// no return here.
+		// A second controller destroys its object and stops here.
 		if(instance == null){
 			instance = this;
 		} else if (instance != this) {
 			Destroy(gameObject);
+			return;
 		}
 
 		if( (Application.platform == RuntimePlatform.WindowsPlayer) ||

@@ -312,10 +312,10 @@ public class TileController : MonoBehaviour {
         // style the tile received.
         SetSelectedOutlineEnabled(false);
         SetDraggingOutlineEnabled(false);
-        // The background is made active again here, but HideThisTile works through
-        // Renderer.enabled. Because of that, a tile hidden earlier stays invisible after
-        // SetupTile.
+        // The background is made active again here, and since HideThisTile works through
+        // Renderer.enabled, the renderers are turned back on too.
         tileBackground.gameObject.SetActive(true);
+        HideThisTile(true);
     }
 
     public void SetLetter(string thisLetter) {

@@ -117,7 +117,7 @@ public class TutorialController : MonoBehaviour {
 		
 		// The page only starts dropping once the old view has had half the show duration to move
 		// away, so the two never overlap on screen.
-		LeanTween.moveY(pageObject.gameObject,viewRestingHeight, showAnimationDuration*0.5f).setDelay(showAnimationDuration*0.5f).setEaseInOutSine();
+		LeanTween.moveY(pageObject.gameObject,pageRestingHeight, showAnimationDuration*0.5f).setDelay(showAnimationDuration*0.5f).setEaseInOutSine();
 
 		ShowWithRotationThisGameObjectWithThisDurationAndDelay(pageObject.gameObject, showAnimationDuration*0.5f, showAnimationDuration*0.5f);
 
@@ -141,9 +141,7 @@ public class TutorialController : MonoBehaviour {
 		GameController.instance.gameState = "inTutorialBusy";
 		cheatCube.gameObject.SetActive(false);
 		LeanTween.moveY(pageObject.gameObject,pageExplodeHeight, hideAnimationDuration*0.5f).setEaseInOutSine();
-		// The spin uses the show duration rather than the hide duration, so if the two differ it
-		// will not end at the same time as the page moves away.
-		HideWithRotationThisGameObjectWithThisDurationAndDelay(pageObject.gameObject, showAnimationDuration*0.5f, 0);
+		HideWithRotationThisGameObjectWithThisDurationAndDelay(pageObject.gameObject, hideAnimationDuration*0.5f, 0);
 
 		switch(viewToReturnTo){
 		case "splash":
@@ -218,7 +216,7 @@ public class TutorialController : MonoBehaviour {
 
 		// The tick is shown only on the last page of a forced read, since forced reads hide the
 		// quit button and the tick is then the only way out. With a single page, index 0 is also
-		// the max index, but this first branch wins and no tick appears.
+		// the max index, so this first branch shows the tick too.
 		if(currentPageIndex == 0){
 			previousButton.gameObject.SetActive(false);
 			if(maxPageIndex > 0){
@@ -226,7 +224,7 @@ public class TutorialController : MonoBehaviour {
 			}else{
 				nextButton.gameObject.SetActive(false);
 			}
-			tickButton.gameObject.SetActive(false);
+			tickButton.gameObject.SetActive(firstTimeLoad && maxPageIndex == 0);
 		}else if(currentPageIndex == maxPageIndex){
 			previousButton.gameObject.SetActive(true);
 			nextButton.gameObject.SetActive(false);
