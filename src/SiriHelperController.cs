@@ -85,7 +85,7 @@ public class SiriHelperController : MonoBehaviour
 	{
 		// The drop waits half the duration plus the delay and takes the other half. With duration
 		// 1 and delay 0.5, it starts at 1.0 s and lands at 1.5 s.
-		LeanTween.moveY(siriHelperViewObject.gameObject, panelRestingHeight, showAnimationDuration*0.5f).setDelay(showAnimationDuration*0.5f + showAnimationDelay).setEaseInOutSine();
+		LeanTween.moveLocalY(siriHelperViewObject.gameObject, panelRestingHeight, showAnimationDuration*0.5f).setDelay(showAnimationDuration*0.5f + showAnimationDelay).setEaseInOutSine();
 		ShowWithRotationThisGameObjectWithThisDurationAndDelay (siriHelperViewObject.gameObject, showAnimationDuration*0.5f, showAnimationDuration*0.5f + showAnimationDelay);
 	}
 
@@ -94,7 +94,7 @@ public class SiriHelperController : MonoBehaviour
 		float xAxis = UnityEngine.Random.Range (-1f, 1f);
 		float zAxis = UnityEngine.Random.Range (-1f, 1f);
 
-		thisObject.gameObject.transform.localRotation = new Quaternion (0f, 0f, 0f, 0f);
+		thisObject.gameObject.transform.localRotation = Quaternion.identity;
 
 		// A zero-duration tween snaps the panel 20° around a random axis in the XZ plane. The
 		// second tween turns it back -20° over the duration, for a net rotation of zero.

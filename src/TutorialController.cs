@@ -92,20 +92,20 @@ public class TutorialController : MonoBehaviour {
 		switch(previousView){
 		case "splash":
 			oldViewPreviousHeight = splashObject.gameObject.transform.localPosition.y;
-			LeanTween.moveY(splashObject.gameObject,viewExplodeHeight, showAnimationDuration*0.5f).setEaseInOutSine();
+			LeanTween.moveLocalY(splashObject.gameObject,viewExplodeHeight, showAnimationDuration*0.5f).setEaseInOutSine();
 			break;
 		case "levelSelect":
 			oldViewPreviousHeight = levelSelectObject.gameObject.transform.localPosition.y;
-			LeanTween.moveY(levelSelectObject.gameObject,viewExplodeHeight, showAnimationDuration*0.5f).setEaseInOutSine();
+			LeanTween.moveLocalY(levelSelectObject.gameObject,viewExplodeHeight, showAnimationDuration*0.5f).setEaseInOutSine();
 			break;
 		case "game":
 			oldViewPreviousHeight = boardObject.gameObject.transform.localPosition.y;
-			LeanTween.moveY(boardObject.gameObject,viewExplodeHeight, showAnimationDuration*0.5f).setEaseInOutSine();
+			LeanTween.moveLocalY(boardObject.gameObject,viewExplodeHeight, showAnimationDuration*0.5f).setEaseInOutSine();
 
 			break;
 		case "victory":
 			oldViewPreviousHeight = victoryObject.gameObject.transform.localPosition.y;
-			LeanTween.moveY(victoryObject.gameObject,viewExplodeHeight, showAnimationDuration*0.5f).setEaseInOutSine();
+			LeanTween.moveLocalY(victoryObject.gameObject,viewExplodeHeight, showAnimationDuration*0.5f).setEaseInOutSine();
 			// The victory stars are turned off while the tutorial is up and turned back on in
 			// ResetCursorContolAfterDelay.
 			victoryController.silverStar.SetActive(false);
@@ -117,7 +117,7 @@ public class TutorialController : MonoBehaviour {
 		
 		// The page only starts dropping once the old view has had half the show duration to move
 		// away, so the two never overlap on screen.
-		LeanTween.moveY(pageObject.gameObject,pageRestingHeight, showAnimationDuration*0.5f).setDelay(showAnimationDuration*0.5f).setEaseInOutSine();
+		LeanTween.moveLocalY(pageObject.gameObject,pageRestingHeight, showAnimationDuration*0.5f).setDelay(showAnimationDuration*0.5f).setEaseInOutSine();
 
 		ShowWithRotationThisGameObjectWithThisDurationAndDelay(pageObject.gameObject, showAnimationDuration*0.5f, showAnimationDuration*0.5f);
 
@@ -140,24 +140,24 @@ public class TutorialController : MonoBehaviour {
 	public void HideTutorial(){
 		GameController.instance.gameState = "inTutorialBusy";
 		cheatCube.gameObject.SetActive(false);
-		LeanTween.moveY(pageObject.gameObject,pageExplodeHeight, hideAnimationDuration*0.5f).setEaseInOutSine();
+		LeanTween.moveLocalY(pageObject.gameObject,pageExplodeHeight, hideAnimationDuration*0.5f).setEaseInOutSine();
 		HideWithRotationThisGameObjectWithThisDurationAndDelay(pageObject.gameObject, hideAnimationDuration*0.5f, 0);
 
 		switch(viewToReturnTo){
 		case "splash":
 			// The old view returns to its saved height only after the page has had half the hide
 			// duration to leave.
-			LeanTween.moveY(splashObject.gameObject,oldViewPreviousHeight, hideAnimationDuration*0.5f).setDelay(hideAnimationDuration*0.5f).setEaseInOutSine();
+			LeanTween.moveLocalY(splashObject.gameObject,oldViewPreviousHeight, hideAnimationDuration*0.5f).setDelay(hideAnimationDuration*0.5f).setEaseInOutSine();
 			break;
 		case "levelSelect":
-			LeanTween.moveY(levelSelectObject.gameObject,oldViewPreviousHeight, hideAnimationDuration*0.5f).setDelay(hideAnimationDuration*0.5f).setEaseInOutSine();
+			LeanTween.moveLocalY(levelSelectObject.gameObject,oldViewPreviousHeight, hideAnimationDuration*0.5f).setDelay(hideAnimationDuration*0.5f).setEaseInOutSine();
 			break;
 		case "game":
-			LeanTween.moveY(boardObject.gameObject,oldViewPreviousHeight, hideAnimationDuration*0.5f).setDelay(hideAnimationDuration*0.5f).setEaseInOutSine();
+			LeanTween.moveLocalY(boardObject.gameObject,oldViewPreviousHeight, hideAnimationDuration*0.5f).setDelay(hideAnimationDuration*0.5f).setEaseInOutSine();
 
 			break;
 		case "victory":
-			LeanTween.moveY(victoryObject.gameObject,oldViewPreviousHeight, hideAnimationDuration*0.5f).setDelay(hideAnimationDuration*0.5f).setEaseInOutSine();
+			LeanTween.moveLocalY(victoryObject.gameObject,oldViewPreviousHeight, hideAnimationDuration*0.5f).setDelay(hideAnimationDuration*0.5f).setEaseInOutSine();
 			break;
 		}
 
@@ -291,7 +291,7 @@ public class TutorialController : MonoBehaviour {
 		float xRot = Random.Range(-1.0f,1.0f);
 		float yRot = Random.Range(-1.0f,1.0f);
 		// The rotation is reset before the tweens so each show spins from a known orientation.
-		thisObject.gameObject.transform.localRotation = new Quaternion(0,0,0,0);
+		thisObject.gameObject.transform.localRotation = Quaternion.identity;
 		// This tween has zero duration and snaps the page 20 degrees off its axis; the second
 		// tween then eases it back by -20.
 		LeanTween.rotateAroundLocal(thisObject.gameObject,new Vector3(xRot,0.0f,yRot),20.0f,0*0.5f).setDelay(thisDelay);

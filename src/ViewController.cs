@@ -21,7 +21,7 @@ public class ViewController : MonoBehaviour {
 	}
 
 	protected void ShowView(string settledState, string controlView, float duration, float delay){
-		LeanTween.moveY(viewObject.gameObject, viewRestingHeight, duration).setDelay(delay).setEaseInOutSine();
+		LeanTween.moveLocalY(viewObject.gameObject, viewRestingHeight, duration).setDelay(delay).setEaseInOutSine();
 		StartCoroutine(UpdateGameStateAfterDelay(settledState, controlView, delay + duration));
 	}
 

@@ -133,7 +133,8 @@ public class GameTests
 	[Fact]
 	public void HelperPanelDropsShiftsTheViewsAndRemembersTheChoice()
 	{
-		Boot();
+		// The panel lands at its resting height under its parent, wherever the parent stands.
+		Boot(beforeStart: () => Find("Helper View").transform.position = new Vector3(-9f, 2f, 0f));
 		SiriHelperController helper = Game.siriHelperController;
 		Transform panel = helper.siriHelperViewObject.transform;
 		Assert.Equal("HelpPanel/SiriRemoteHelperDesktop", panel.GetComponent<Renderer>().material.mainTexture.name);

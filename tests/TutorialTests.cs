@@ -20,6 +20,7 @@ public class TutorialTests
 	{
 		TutorialController tutorial = Tutorial();
 		InputController input = Get<InputController>();
+		tutorial.tutorialViewObject.transform.localPosition = new Vector3(3f, 2f, 0f);
 		tutorial.ShowTutorial("splash", false, new[] { 1, 2, 3 });
 		Assert.Equal("inTutorialBusy", Game.gameState);
 		Assert.Equal("tutorial", input.controlView);
@@ -30,7 +31,7 @@ public class TutorialTests
 		Engine.Run(1.05f);
 		Assert.Equal("inTutorial", Game.gameState);
 		Assert.Equal(20f, Game.splashViewObject.transform.position.y, 3);
-		Assert.Equal(tutorial.pageRestingHeight, tutorial.pageObject.transform.position.y, 3);
+		Assert.Equal(tutorial.pageRestingHeight, tutorial.pageObject.transform.localPosition.y, 3);
 
 		tutorial.NextPage();
 		Assert.Equal("inTutorialBusy", Game.gameState);
@@ -115,6 +116,7 @@ public class TutorialTests
 	{
 		TutorialController tutorial = Tutorial();
 		tutorial.showAnimationDuration = 2f;
+		Game.gameViewObject.transform.position = new Vector3(3f, 2f, 0f);
 		tutorial.ShowTutorial("game", false, new[] { 1 });
 		Engine.Run(2.1f);
 		tutorial.HideTutorial();
@@ -123,5 +125,8 @@ public class TutorialTests
 		Engine.Run(0.3f);
 		Assert.Equal(spun.w, tutorial.pageObject.transform.localRotation.w);
 		Assert.Equal(spun.x, tutorial.pageObject.transform.localRotation.x);
+		// The board comes back to the height it had in the game view.
+		Engine.Run(0.2f);
+		Assert.Equal(0f, tutorial.boardObject.transform.localPosition.y, 3);
 	}
 }

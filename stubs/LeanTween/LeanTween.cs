@@ -31,12 +31,12 @@ public static class LeanTween
 		});
 	}
 
-	public static LTDescr moveY(GameObject target, float to, float time)
+	public static LTDescr moveLocalY(GameObject target, float to, float time)
 	{
 		float from = 0f;
-		return Add(target, time, () => from = target.transform.position.y, t => {
-			Vector3 p = target.transform.position;
-			target.transform.position = new Vector3(p.x, from + (to - from) * t, p.z);
+		return Add(target, time, () => from = target.transform.localPosition.y, t => {
+			Vector3 p = target.transform.localPosition;
+			target.transform.localPosition = new Vector3(p.x, from + (to - from) * t, p.z);
 		});
 	}
 

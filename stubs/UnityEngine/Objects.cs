@@ -107,18 +107,12 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		Transform parentTransform;
-		Quaternion rotation = Quaternion.identity;
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
 
-		/// <summary>A zero quaternion, which the scripts assign to reset a rotation, is taken as none.</summary>
-		public Quaternion localRotation
-		{
-			get { return rotation; }
-			set { rotation = (value.x == 0 && value.y == 0 && value.z == 0 && value.w == 0) ? Quaternion.identity : value; }
-		}
+		public Quaternion localRotation = Quaternion.identity;
 
 		public Vector3 localEulerAngles { set { localRotation = Quaternion.Euler(value.x, value.y, value.z); } }
 
