@@ -17,7 +17,7 @@ public class InputController : MonoBehaviour {
 		characterActions = new MyCharacterActions();
 	}
 
-	public void SetupControlndex(string view){
+	public void SetupControlIndex(string view){
 		controlView = view;
 		cursorIndex = 0;
 	}

@@ -54,7 +54,7 @@ public class TutorialController : MonoBehaviour {
 		currentPageIndex = 0;
 		oldViewPreviousHeight = 0;
 		tutorialViewObject.gameObject.SetActive(true);
-		inputController.SetupControlndex("tutorial");
+		inputController.SetupControlIndex("tutorial");
 		pageObject.gameObject.transform.localPosition = new Vector3(pageObject.gameObject.transform.localPosition.x,pageExplodeHeight,pageObject.gameObject.transform.localPosition.z);
 		float randomRotator = 1.0f;
 		if(Random.Range(0,2) == 0){
@@ -107,7 +107,7 @@ public class TutorialController : MonoBehaviour {
 			oldViewPreviousHeight = victoryObject.gameObject.transform.localPosition.y;
 			LeanTween.moveLocalY(victoryObject.gameObject,viewExplodeHeight, showAnimationDuration*0.5f).setEaseInOutSine();
 			// The victory stars are turned off while the tutorial is up and turned back on in
-			// ResetCursorContolAfterDelay.
+			// ResetCursorControlAfterDelay.
 			victoryController.silverStar.SetActive(false);
 			victoryController.goldStar1.SetActive(false);
 			victoryController.goldStar2.SetActive(false);
@@ -174,7 +174,7 @@ public class TutorialController : MonoBehaviour {
 		// The saved state is restored only after the hide duration; until then it stays
 		// "inTutorialBusy".
 		StartCoroutine(UpdateGameStateAfterDelay(gameStateToRemember,hideAnimationDuration));
-		StartCoroutine(ResetCursorContolAfterDelay (hideAnimationDuration));
+		StartCoroutine(ResetCursorControlAfterDelay (hideAnimationDuration));
 		// Objects are switched off one second after the hide animation ends, which lets the last
 		// tweens finish first.
 		StartCoroutine(TidyUpAfterDelay(hideAnimationDuration+1.0f));
@@ -257,21 +257,21 @@ public class TutorialController : MonoBehaviour {
 		GameController.instance.gameState = thisState;
 	}
 
-	IEnumerator ResetCursorContolAfterDelay(float delay){
+	IEnumerator ResetCursorControlAfterDelay(float delay){
 		yield return new WaitForSeconds (delay);
 
 		switch(viewToReturnTo){
 		case "splash":
-			inputController.SetupControlndex("splash");
+			inputController.SetupControlIndex("splash");
 			break;
 		case "levelSelect":
-			inputController.SetupControlndex("levelSelect");
+			inputController.SetupControlIndex("levelSelect");
 			break;
 		case "game":
-			inputController.SetupControlndex("game");
+			inputController.SetupControlIndex("game");
 			break;
 		case "victory":
-			inputController.SetupControlndex("victory");
+			inputController.SetupControlIndex("victory");
 			victoryController.silverStar.SetActive(true);
 			victoryController.goldStar1.SetActive(true);
 			victoryController.goldStar2.SetActive(true);

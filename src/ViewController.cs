@@ -28,6 +28,6 @@ public class ViewController : MonoBehaviour {
 	IEnumerator UpdateGameStateAfterDelay(string thisState, string controlView, float delay){
 		yield return new WaitForSeconds (delay);
 		GameController.instance.gameState = thisState;
-		inputController.SetupControlndex(controlView);
+		inputController.SetupControlIndex(controlView);
 	}
 }

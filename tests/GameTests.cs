@@ -100,7 +100,7 @@ public class GameTests
 		Boot();
 		Engine.Run(2.1f);
 		InputController input = Get<InputController>();
-		input.SetupControlndex(null);
+		input.SetupControlIndex(null);
 		Game.gameState = state;
 		Game.SetCurrentView();
 		foreach (string name in new[] { "Splash View", "Level Select View", "Victory View", "Game View", "Tutorial View" })
