@@ -17,9 +17,9 @@ public class LevelSelectController : ViewController {
 		for(int i = 0; i < tiles.Length; i++){
 			int level = page * levelsPerPage + i;
 			if(level >= DataController.instance.totalLevels){
-				tiles[i].HideThisTile(false);
+				tiles[i].ShowThisTile(false);
 			}else{
-				tiles[i].HideThisTile(true);
+				tiles[i].ShowThisTile(true);
 				tiles[i].SetId(level);
 				if(level > GameController.instance.currentLevelIndex && !GameController.instance.unlockAllLevels){
 					tiles[i].ShowLockIcon(true);

@@ -90,7 +90,7 @@ public class LevelSelectTileController : MonoBehaviour
 	/// True shows and false hides. Only renderers change, so the object stays active and its
 	/// coroutines keep running.
 	/// </summary>
-	public void HideThisTile(bool showTile)
+	public void ShowThisTile(bool showTile)
 	{
 		tileBackground.GetComponent<Renderer>().enabled = showTile;
 		tileEdge.GetComponent<Renderer>().enabled = showTile;

@@ -312,10 +312,10 @@ public class TileController : MonoBehaviour {
         // style the tile received.
         SetSelectedOutlineEnabled(false);
         SetDraggingOutlineEnabled(false);
-        // The background is made active again here, and since HideThisTile works through
+        // The background is made active again here, and since ShowThisTile works through
         // Renderer.enabled, the renderers are turned back on too.
         tileBackground.gameObject.SetActive(true);
-        HideThisTile(true);
+        ShowThisTile(true);
     }
 
     public void SetLetter(string thisLetter) {
@@ -423,10 +423,10 @@ public class TileController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Despite the method name, passing true shows the tile and passing false hides it. It toggles
+    /// Passing true shows the tile and passing false hides it. It toggles
     /// renderers only, so the colliders and the outline objects are left as they are.
     /// </summary>
-    public void HideThisTile(bool showTile) {
+    public void ShowThisTile(bool showTile) {
         tileBackground.GetComponent<Renderer>().enabled = showTile;
         tileEdge.GetComponent<Renderer>().enabled = showTile;
         // Each renderer is toggled even when its object is inactive, so the tile looks right later

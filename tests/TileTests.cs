@@ -102,7 +102,7 @@ public class TileTests
 	{
 		Boot();
 		TileController tile = Tile("Jumble Modifer");
-		tile.HideThisTile(false);
+		tile.ShowThisTile(false);
 		string[] parts = { "tileBackground", "tileEdge", "icon", "leftArrowIcon", "letterLabel", "valueLabel" };
 		Assert.All(parts, part => Assert.False(Rend(tile.gameObject, part).enabled));
 		tile.SetupTile();
@@ -132,7 +132,7 @@ public class TileTests
 		tile.ShowBannerIcon(5);
 		Assert.False(silver.activeSelf || gold.activeSelf);
 
-		tile.HideThisTile(false);
+		tile.ShowThisTile(false);
 		Assert.False(tile.tileEdge.GetComponent<Renderer>().enabled || Rend(tile.gameObject, "letterLabel").enabled);
 		Assert.Equal(0.1f, Part(Find("Victory Tile"), "tileBackground").transform.localScale.x);
 	}
