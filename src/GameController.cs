@@ -313,11 +313,10 @@ public class GameController : MonoBehaviour {
 		// Page index scales the saved level index by pages over levels, e.g. 100 levels at 20 per
 		// page gives 5 pages, so index 47 lands on page floor(5 * 47/100) = 2. Throws if
 		// levelsPerPage or totalLevels is zero.
-		int numberOfTotalLevels = (DataController.instance.totalLevels/levelSelectController.levelsPerPage);
-		float indexAsFloat = (float)instance.currentLevelIndex;
-		float totalLevelsAsFloat = (float)numberOfTotalLevels; 
-		float totalLevelsAsFloatFloat = (float)DataController.instance.totalLevels;
-		int page = (int)Mathf.Floor((totalLevelsAsFloat * (indexAsFloat/totalLevelsAsFloatFloat)));
+		int numberOfPages = (DataController.instance.totalLevels/levelSelectController.levelsPerPage);
+		float indexAsFloat = instance.currentLevelIndex;
+		float totalLevelsAsFloat = DataController.instance.totalLevels;
+		int page = (int)Mathf.Floor((numberOfPages * (indexAsFloat/totalLevelsAsFloat)));
 		//Set up (including destroying old tiles)
 		levelSelectController.SetUpLevelSelect();
 		//Show
@@ -353,9 +352,9 @@ public class GameController : MonoBehaviour {
 		int index = Random.Range(0, numberOfWaterTextures);
 		string resPath = "BoardBackgroundGrid" + index;
 
-		Texture2D texArray = (Texture2D)Resources.Load(resPath);
+		Texture2D waterTexture = (Texture2D)Resources.Load(resPath);
 		
-		waterRender.material.mainTexture = texArray;
+		waterRender.material.mainTexture = waterTexture;
 	}
 
 } // GameController 
