@@ -122,14 +122,14 @@ public class SwapModifierController : MonoBehaviour
 
 	private void UpdateTiles(){
 		// The selected tile sits at 0.5 and all the others at 0.3, so exactly one tile is raised.
-		float thisX = 0.3f;
+		float thisHeight = 0.3f;
 		//send each tile to the right place based on selected tile index
 		for (int i = 0; i < tiles.Length; i++){
-			thisX = 0.3f;
+			thisHeight = 0.3f;
 			if (i==swapStripTileIndex){
-				thisX = 0.5f;
+				thisHeight = 0.5f;
 			}
-			tiles[i].transform.localPosition = new Vector3(0, thisX, 0);
+			tiles[i].transform.localPosition = new Vector3(0, thisHeight, 0);
 		}
 	}
 

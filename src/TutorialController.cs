@@ -289,19 +289,19 @@ public class TutorialController : MonoBehaviour {
 
 	private void ShowWithRotationThisGameObjectWithThisDurationAndDelay(GameObject thisObject, float thisDuration, float thisDelay){
 		float xRot = Random.Range(-1.0f,1.0f);
-		float yRot = Random.Range(-1.0f,1.0f);
+		float zRot = Random.Range(-1.0f,1.0f);
 		// The rotation is reset before the tweens so each show spins from a known orientation.
 		thisObject.gameObject.transform.localRotation = Quaternion.identity;
 		// This tween has zero duration and snaps the page 20 degrees off its axis; the second
 		// tween then eases it back by -20.
-		LeanTween.rotateAroundLocal(thisObject.gameObject,new Vector3(xRot,0.0f,yRot),20.0f,0*0.5f).setDelay(thisDelay);
-		LeanTween.rotateAroundLocal(thisObject.gameObject,new Vector3(xRot,0.0f,yRot),-20.0f,thisDuration).setDelay(thisDelay).setEaseInOutSine();
+		LeanTween.rotateAroundLocal(thisObject.gameObject,new Vector3(xRot,0.0f,zRot),20.0f,0f).setDelay(thisDelay);
+		LeanTween.rotateAroundLocal(thisObject.gameObject,new Vector3(xRot,0.0f,zRot),-20.0f,thisDuration).setDelay(thisDelay).setEaseInOutSine();
 	}
 
 	private void HideWithRotationThisGameObjectWithThisDurationAndDelay(GameObject thisObject, float thisDuration, float thisDelay){
 		float xRot = Random.Range(-1.0f,1.0f);
-		float yRot = Random.Range(-1.0f,1.0f);
-		LeanTween.rotateAroundLocal(thisObject.gameObject,new Vector3(xRot,0.0f,yRot),-20.0f,thisDuration).setDelay(thisDelay).setEaseInOutSine();
+		float zRot = Random.Range(-1.0f,1.0f);
+		LeanTween.rotateAroundLocal(thisObject.gameObject,new Vector3(xRot,0.0f,zRot),-20.0f,thisDuration).setDelay(thisDelay).setEaseInOutSine();
 	}
 
 	private void SetPlatformKey(){

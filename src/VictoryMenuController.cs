@@ -103,7 +103,7 @@ public class VictoryMenuController : MonoBehaviour {
         menuState = true;
         // animation defaults: 
         float animateTime = 0;
-        float endPosition = 0;
+        float positionOffset = 0;
 
         if (animate)
         {
@@ -111,7 +111,7 @@ public class VictoryMenuController : MonoBehaviour {
             animateTime = menuAnimateDuration;
             // With animation, each button starts 1 unit past home times its factor. Without
             // animation, the offset is 0 and the buttons appear at home at once.
-            endPosition = 1;
+            positionOffset = 1;
         }
 
         // Running tweens are cancelled first so a half-finished hide can't keep moving or fading
@@ -125,23 +125,23 @@ public class VictoryMenuController : MonoBehaviour {
         }
 
         // Set the box starting positions:
-        sfxButtonObject.gameObject.transform.localPosition = new Vector3(sfxButtonXHome + endPosition,
+        sfxButtonObject.gameObject.transform.localPosition = new Vector3(sfxButtonXHome + positionOffset,
             sfxButtonObject.gameObject.transform.localPosition.y,
             sfxButtonObject.gameObject.transform.localPosition.z);
 
         // The factors are sfx 1, music 2, help 4 and quit 8. All tweens share one duration, so the
         // farther buttons move faster and all arrive together.
-        musicButtonObject.gameObject.transform.localPosition = new Vector3(musicButtonXHome + endPosition * 2f,
+        musicButtonObject.gameObject.transform.localPosition = new Vector3(musicButtonXHome + positionOffset * 2f,
             musicButtonObject.gameObject.transform.localPosition.y,
             musicButtonObject.gameObject.transform.localPosition.z);
 
-        helpButtonObject.gameObject.transform.localPosition = new Vector3(helpButtonXHome + endPosition * 4f,
+        helpButtonObject.gameObject.transform.localPosition = new Vector3(helpButtonXHome + positionOffset * 4f,
             helpButtonObject.gameObject.transform.localPosition.y,
             helpButtonObject.gameObject.transform.localPosition.z);
 
         if (hasQuitButton)
         {
-            quitButtonObject.gameObject.transform.localPosition = new Vector3(quitButtonXHome + endPosition * 8f,
+            quitButtonObject.gameObject.transform.localPosition = new Vector3(quitButtonXHome + positionOffset * 8f,
                 quitButtonObject.gameObject.transform.localPosition.y,
                 quitButtonObject.gameObject.transform.localPosition.z);
         }
@@ -173,7 +173,7 @@ public class VictoryMenuController : MonoBehaviour {
         menuState = false;
         // animation defaults: 
         float animateTime = 0;
-        float endPosition = 0;
+        float positionOffset = 0;
         // With no animation, the alpha and duration are 0, so the buttons vanish instantly.
         float startAlpha = 0;
 
@@ -181,7 +181,7 @@ public class VictoryMenuController : MonoBehaviour {
         {
             // Animation override values:
             animateTime = menuAnimateDuration / 2f;
-            endPosition = 1;
+            positionOffset = 1;
             // Only the sfx button's current alpha is read, and it is used for all four. A hide
             // mid-fade starts from there instead of jumping to 1.
             startAlpha = sfxButtonRend.material.color.a;
@@ -195,12 +195,12 @@ public class VictoryMenuController : MonoBehaviour {
             LeanTween.cancel(quitButtonObject.gameObject);
         }
 
-        LeanTween.moveLocalX(sfxButtonObject.gameObject, sfxButtonXHome + endPosition, animateTime);
-        LeanTween.moveLocalX(musicButtonObject.gameObject, musicButtonXHome + endPosition * 2f, animateTime);
-        LeanTween.moveLocalX(helpButtonObject.gameObject, helpButtonXHome + endPosition * 4f, animateTime);
+        LeanTween.moveLocalX(sfxButtonObject.gameObject, sfxButtonXHome + positionOffset, animateTime);
+        LeanTween.moveLocalX(musicButtonObject.gameObject, musicButtonXHome + positionOffset * 2f, animateTime);
+        LeanTween.moveLocalX(helpButtonObject.gameObject, helpButtonXHome + positionOffset * 4f, animateTime);
         if (hasQuitButton)
         {
-            LeanTween.moveLocalX(quitButtonObject.gameObject, quitButtonXHome + endPosition * 8f, animateTime);
+            LeanTween.moveLocalX(quitButtonObject.gameObject, quitButtonXHome + positionOffset * 8f, animateTime);
         }
 
         // Animate sigils fading out, etc
